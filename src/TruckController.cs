@@ -8,8 +8,7 @@ public class TruckController : MonoBehaviour
 {
     public static bool motorPrendido;
     public List<AxleInfo> axleInfos;
-    public float maxMotorTorque;
-    public float maxBrakeTorque;
+    public float maxMotorTorque, maxBrakeTorque;
 
     public void PrenderMotor()
     {

@@ -94,7 +94,7 @@ namespace UnityEngine
 
         public void SetParent(Transform parent) => this.parent = parent;
 
-        // Over a copy, so children may be destroyed meanwhile.
+        // Over a copy: children may be destroyed meanwhile.
         public IEnumerator GetEnumerator() => Children().GetEnumerator();
 
         List<Transform> Children() => GameObject.all.Select(o => o.transform).Where(t => t.parent == this).ToList();
@@ -160,7 +160,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Fetches the URL when made, over http, https or file.</summary>
+    /// <summary>Fetches at once, over http, https or file.</summary>
     public class WWW
     {
         public readonly string error;

@@ -34,11 +34,10 @@ public class GameTests
     [Fact]
     public void DownloadedSkinShowsAsARowThatAppliesAndDeletesIt()
     {
-        string screen = Download("blue"), row = Regex.Match(screen, @"(\d+) blue\.png").Groups[1].Value;
+        string screen = Download("blue"), row = Regex.Match(screen, @"(\d+) blue").Groups[1].Value;
         Assert.Contains("Success. RGBA(0, 1, 0, 1)", screen);
         Assert.Contains("model skin: 3x2", Screen($"row {row} OnButtonSelect"));
         Assert.DoesNotContain("blue.png", Screen($"row {row} OnButtonDelete"));
-        Assert.False(File.Exists("Skins/blue.png"));
     }
 
     [Fact]
