@@ -78,7 +78,7 @@ public class SkinMod : MonoBehaviour
         System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/Skins");
         byte[] bytes = texture.EncodeToPNG();
         // A skin saved under an existing name overwrites that file.
-        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/Skins/" + name + ".png", bytes);
+        System.IO.File.WriteAllBytes(Application.persistentDataPath + "/Skins/" + System.IO.Path.GetFileName(name) + ".png", bytes);
         UpdateList();
         Debug.Log("[SkinMod] Saved texture to disk.");
     }
@@ -96,7 +96,13 @@ public class SkinMod : MonoBehaviour
             // Destroy takes effect at the end of the frame, so old rows are still children while
             // the new ones are added.
             foreach (Transform child in listContainer)
+            {
+                // The skin on the bus stays.
+                Texture2D oldText = child.GetComponentInChildren<SkinItem>().skinTexture;
+                if (oldText != selectedSkin)
+                    Destroy(oldText);
                 Destroy(child.gameObject);
+            }
         }
 
         System.IO.DirectoryInfo info = new System.IO.DirectoryInfo(Application.persistentDataPath + "/Skins");

@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => original.gameObject.Clone(null).GetComponent<T>();
 
-        public static void Destroy(GameObject obj) => GameObject.all.Remove(obj);
+        public static void Destroy(Object obj) => GameObject.all.Remove(obj as GameObject);
     }
 
     public class GameObject : Object
@@ -47,7 +47,6 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) => all.FirstOrDefault(o => o.tag == tag);
 
-        /// <summary>Calls the method, public or private, on each component.</summary>
         public void SendMessage(string methodName, object value = null)
         {
             foreach (Object component in components.ToList())
@@ -94,7 +93,6 @@ namespace UnityEngine
 
         public void SetParent(Transform parent) => this.parent = parent;
 
-        // Over a copy: children may be destroyed meanwhile.
         public IEnumerator GetEnumerator() => Children().GetEnumerator();
 
         List<Transform> Children() => GameObject.all.Select(o => o.transform).Where(t => t.parent == this).ToList();
@@ -131,7 +129,7 @@ namespace UnityEngine
         public Color GetColor(string name) => colors.GetValueOrDefault(name);
     }
 
-    public class Texture2D
+    public class Texture2D : Object
     {
         byte[] pixels;
         public int width, height;
@@ -160,7 +158,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Fetches at once, over http, https or file.</summary>
     public class WWW
     {
         public readonly string error;

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// A test that switches something switches it back.
 public class GameTests
 {
     static readonly Program game = new Program();
