@@ -271,7 +271,4 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.EventSystems
 {
-    class EventSystem
-    {
-    }
 }
