@@ -98,9 +98,9 @@ public class SkinMod : MonoBehaviour
             foreach (Transform child in listContainer)
             {
                 // The skin on the bus stays.
-                Texture2D oldText = child.GetComponentInChildren<SkinItem>().skinTexture;
-                if (oldText != selectedSkin)
-                    Destroy(oldText);
+                Texture2D oldTexture = child.GetComponentInChildren<SkinItem>().skinTexture;
+                if (oldTexture != selectedSkin)
+                    Destroy(oldTexture);
                 Destroy(child.gameObject);
             }
         }
@@ -113,8 +113,8 @@ public class SkinMod : MonoBehaviour
         {
             // The 512 size is only a starting value. LoadImage resizes the texture to the image's
             // own dimensions.
-            Texture2D newText = new Texture2D(512, 512);
-            newText.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/Skins/" + item.Name));
+            Texture2D newTexture = new Texture2D(512, 512);
+            newTexture.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/Skins/" + item.Name));
 
             RectTransform rect = Instantiate(listItem);
             rect.SetParent(listContainer);
@@ -123,7 +123,7 @@ public class SkinMod : MonoBehaviour
             rect.GetComponentInChildren<Text>().text = item.Name;
             // The name includes the ".png" extension, which is the form Delete expects.
             rect.GetComponentInChildren<SkinItem>().skinName = item.Name;
-            rect.GetComponentInChildren<SkinItem>().skinTexture = newText;
+            rect.GetComponentInChildren<SkinItem>().skinTexture = newTexture;
         }
     }
 
